@@ -1,0 +1,7 @@
+namespace DeepL.ViewModels.Ocr.Display
+{
+    public interface IDisplayScreenCaptureView
+    {
+        void Show();
+    }
+}

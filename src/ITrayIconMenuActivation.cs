@@ -1,0 +1,6 @@
+namespace DeepL.ViewModels.TrayIcon
+{
+    public interface ITrayIconMenuActivation
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Input;
+
+namespace DeepL.ViewModels.TrayIcon
+{
+    public interface ITrayIconViewModel
+    {
+        ICommand IconClick { get; }
+
+        void Stop();
+    }
+}
